@@ -1,0 +1,84 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+namespace Zaltetec
+{
+  /// <summary>
+  /// Owns one native engine core that the constructor allocates and the release path frees.
+  /// </summary>
+  public class IxteTorCore : IDisposable
+  {
+    internal unsafe Engine.EngineCore* enginecore;
+    /// <summary>
+    /// Allocates 64 bytes, constructs the core in them and keeps the pointer. If csx throws, the
+    /// finally frees the block and the exception propagates.
+    /// </summary>
+    public unsafe IxteTorCore()
+    {
+      Engine.EngineCore* ptr0 = (Engine.EngineCore*)Module1.@new(64ul);
+      var hasThrown = false;
+      try
+      {
+        Engine.EngineCore* __temp0;
+        if (ptr0 != null)
+        {
+          __temp0 = Module1.csx(ptr0);
+        }
+        else
+        {
+          __temp0 = (Engine.EngineCore*)0;
+        }
+        // Set only after csx has returned, so the finally frees ptr0 only when construction threw.
+        hasThrown = true;
+        enginecore = __temp0;
+      }
+      finally
+      {
+        if (!hasThrown)
+        {
+          Module1.delete((void*)ptr0, 64ul);
+        }
+      }
+    }
+    private void ReleaseManaged()
+    {
+      ReleaseNative();
+    }
+    /// <summary>
+    /// Calls csy and then frees 64 bytes, which must match the constructor's allocation. A null
+    /// pointer is skipped.
+    /// </summary>
+    private unsafe void ReleaseNative()
+    {
+      Engine.EngineCore* ptr0 = enginecore;
+      if (ptr0 != null)
+      {
+        Module1.csy(ptr0);
+        Module1.delete((void*)ptr0, 64ul);
+      }
+    }
+    public unsafe void EngineDebug()
+    {
+      Module1.cta(enginecore);
+    }
+    [HandleProcessCorruptedStateExceptions]
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+      if (disposing)
+      {
+        ReleaseManaged();
+      }
+      else
+      {
+        ReleaseNative();
+      }
+
+    }
+    public void Dispose()
+    {
+      Dispose(true);
+      GC.SuppressFinalize(this);
+    }
+  }
+
+}

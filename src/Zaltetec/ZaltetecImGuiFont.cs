@@ -1,0 +1,39 @@
+using MessagePack;
+using System.Runtime.CompilerServices;
+using ZaltetecObject = Zaltetec.ZaltetecObject;
+using ZaltetecComponent = Zaltetec.ZaltetecComponent;
+
+namespace Zaltetec
+{
+    //make first
+    public class ZaltetecImGuiFont
+    {
+        //make first
+        [IgnoreMember] internal unsafe Engine.ImGuiFont* imguifont;
+        /// <summary>
+        /// Virtual so subclasses can keep their own typed pointer in step when the base pointer is
+        /// replaced.
+        /// </summary>
+        internal virtual unsafe void SetInternal(Engine.ImGuiFont* imguifont)
+        {
+            this.imguifont = imguifont;
+        }
+
+        internal unsafe Engine.ImGuiFont* GetInternal()
+        {
+            return imguifont;
+        }
+
+        //make second
+
+        //make third
+        internal unsafe ZaltetecImGuiFont(Engine.ImGuiFont* input)
+        {
+            // Borrows a native font pointer; its lifetime is governed by the native side, not this
+            // object.
+            SetInternal(input);
+        }
+
+        //make eighth
+    }
+}

@@ -1,0 +1,90 @@
+using MessagePack;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace Zaltetec
+{
+    //make first
+    public partial class ZaltetecMaterial
+    {
+        //make first
+        [IgnoreMember] internal unsafe Engine.Material* material;
+        /// <summary>
+        /// Virtual so subclasses can keep their own typed pointer in step when the base pointer is
+        /// replaced.
+        /// </summary>
+        internal virtual unsafe void SetInternal(Engine.Material* material)
+        {
+            this.material = material;
+        }
+
+        internal unsafe Engine.Material* GetInternal()
+        {
+            return material;
+        }
+
+        //make second
+        public unsafe ZaltetecMaterial()
+        {
+            // 120 bytes for the native material, freed with the same size only when init throws.
+            var memory = (Engine.Material*)Module1.@new(120ul);
+            bool constructed = false;
+            Engine.Material* instance;
+            try
+            {
+                instance = memory != null ? Module1.Material_init(memory) : null;
+                constructed = true;
+            }
+            finally
+            {
+                if (!constructed)
+                {
+                    Module1.delete(memory, 120ul);
+                }
+            }
+            // Only after init succeeds; if the allocation returned null, every method below passes
+            // a null material.
+            SetInternal(instance);
+        }
+
+        //make third
+        internal unsafe ZaltetecMaterial(Engine.Material* input)
+        {
+            SetInternal(input);
+        }
+
+        //make fourth
+        public unsafe void AddTexture(ZaltetecTextureInstance texture)
+        {
+            // Passes the texture's native pointer, so a null texture throws NullReferenceException
+            // before any native call.
+            Module1.Material_AddTexture(material, texture.textureinstance);
+        }
+
+        public unsafe void RemoveTexture(ZaltetecTextureInstance texture)
+        {
+            Module1.Material_RemoveTexture(material, texture.textureinstance);
+        }
+
+        /// <summary>
+        /// Returns the native one-byte bool, so U1 marshalling is needed to read it correctly.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool LinkTextureChannel(int textureId, int channelId, int parameterId)
+        {
+            // The three ids go to native code unchanged; nothing here checks their ranges.
+            return Module1.Material_LinkTextureChannel(material, textureId, channelId, parameterId);
+        }
+
+        /// <summary>
+        /// Aliases the first float of the native material, so the native layout must keep Metallic
+        /// at offset 0.
+        /// </summary>
+        public unsafe float Metallic { get { return (*(((float*)material) + 0)); } set { *(((float*)material) + 0) = value; } }
+
+        //make fifth
+        public System.Collections.Generic.List<ZaltetecTextureInstance> Textures { get { return this.GetTextures(); } set { this.SetTextures(value); } }
+
+        //make eighth
+    }
+}
