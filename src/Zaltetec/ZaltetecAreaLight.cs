@@ -25,6 +25,27 @@ namespace Zaltetec
         }
 
         //make second
+        public unsafe ZaltetecAreaLight()
+        {
+            // 32-byte native area light; the same size goes to delete if init throws.
+            var memory = (Engine.AreaLight*)Module1.@new(32ul);
+            bool constructed = false;
+            Engine.AreaLight* instance;
+            try
+            {
+                instance = memory != null ? Module1.AreaLight_init(memory) : null;
+                constructed = true;
+            }
+            finally
+            {
+                if (!constructed)
+                {
+                    Module1.delete(memory, 32ul);
+                }
+            }
+            // Reached only after init returns; a null allocation leaves the wrapper holding null.
+            SetInternal(instance);
+        }
 
         //make third
         internal unsafe ZaltetecAreaLight(Engine.AreaLight* input)

@@ -57,6 +57,19 @@ namespace Zaltetec
     {
       dcx();
     }
+    /// <summary>
+    /// Calls Camera_dtor and then frees 360 bytes, which must match the constructor's allocation. A
+    /// null pointer is skipped.
+    /// </summary>
+    private unsafe void dcx()
+    {
+      Engine.Camera* ptr0 = camera;
+      if (ptr0 != null)
+      {
+        Module1.Camera_dtor(ptr0);
+        Module1.delete((void*)ptr0, 360ul);
+      }
+    }
     public unsafe void OpenEditorWindow(ZaltetecImGuiWrapper gui)
     {
       Module1.cpc(camera, gui.imguiwrapper);

@@ -58,6 +58,16 @@ namespace Zaltetec
         //make fourth
         public unsafe Float4 Data1 { get { var v = new Float4(((Engine.Float4*)collisioncomponent)[0]); return v; } }
 
+        public unsafe ZaltetecCollisionShape GetShape()
+        {
+            return (ZaltetecCollisionShape)Module1.CollisionComponent_GetShape(collisioncomponent);
+        }
+
+        public unsafe void SetShape(ZaltetecCollisionShape value)
+        {
+            Module1.CollisionComponent_SetShape(collisioncomponent, (int)value);
+        }
+
         //make fifth
         public ZaltetecCollisionShape Shape { get { return this.GetShape(); } set { this.SetShape(value); } }
 

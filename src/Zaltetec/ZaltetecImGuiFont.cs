@@ -25,6 +25,27 @@ namespace Zaltetec
         }
 
         //make second
+        public unsafe ZaltetecImGuiFont()
+        {
+            // 16-byte native font; the same size goes to delete if init throws.
+            var memory = (Engine.ImGuiFont*)Module1.@new(16ul);
+            bool constructed = false;
+            Engine.ImGuiFont* instance;
+            try
+            {
+                instance = memory != null ? Module1.ImGuiFont_init(memory) : null;
+                constructed = true;
+            }
+            finally
+            {
+                if (!constructed)
+                {
+                    Module1.delete(memory, 16ul);
+                }
+            }
+            // Reached only after init returns; a null allocation leaves the wrapper holding null.
+            SetInternal(instance);
+        }
 
         //make third
         internal unsafe ZaltetecImGuiFont(Engine.ImGuiFont* input)

@@ -25,6 +25,27 @@ namespace Zaltetec
         }
 
         //make second
+        public unsafe ZaltetecImGuiStyleEditor()
+        {
+            // 16-byte native style editor; the same size goes to delete if init throws.
+            var memory = (Engine.ImGuiStyleEditor*)Module1.@new(16ul);
+            bool constructed = false;
+            Engine.ImGuiStyleEditor* instance;
+            try
+            {
+                instance = memory != null ? Module1.ImGuiStyleEditor_init(memory) : null;
+                constructed = true;
+            }
+            finally
+            {
+                if (!constructed)
+                {
+                    Module1.delete(memory, 16ul);
+                }
+            }
+            // Reached only after init returns; a null allocation leaves the wrapper holding null.
+            SetInternal(instance);
+        }
 
         //make third
         internal unsafe ZaltetecImGuiStyleEditor(Engine.ImGuiStyleEditor* input)

@@ -24,12 +24,32 @@ namespace Zaltetec
         }
 
         //make second
+        public unsafe ZaltetecImGuiTextInput()
+        {
+            // 16-byte native text input; the same size goes to delete if init throws.
+            var memory = (Engine.ImGuiTextInput*)Module1.@new(16ul);
+            bool constructed = false;
+            Engine.ImGuiTextInput* instance;
+            try
+            {
+                instance = memory != null ? Module1.ImGuiTextInput_init(memory) : null;
+                constructed = true;
+            }
+            finally
+            {
+                if (!constructed)
+                {
+                    Module1.delete(memory, 16ul);
+                }
+            }
+            // Reached only after init returns; a null allocation leaves the wrapper holding null.
+            SetInternal(instance);
+        }
 
         //make third
         internal unsafe ZaltetecImGuiTextInput(Engine.ImGuiTextInput* input)
         {
-            // Only native code supplies this pointer; no public constructor exists for the text
-            // input.
+            // Wraps an existing native text input without owning it.
             SetInternal(input);
         }
 

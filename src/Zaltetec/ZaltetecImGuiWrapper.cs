@@ -61,6 +61,19 @@ namespace Zaltetec
     {
       dcz();
     }
+    /// <summary>
+    /// Calls ImGuiWrapper_dtor and then frees 104 bytes, which must match the constructor's
+    /// allocation. A null pointer is skipped.
+    /// </summary>
+    private unsafe void dcz()
+    {
+      Engine.ImGuiWrapper* ptr0 = imguiwrapper;
+      if (ptr0 != null)
+      {
+        Module1.ImGuiWrapper_dtor(ptr0);
+        Module1.delete((void*)ptr0, 104ul);
+      }
+    }
     public unsafe void Initialize(ZaltetecSceneRenderData data)
     {
       Module1.cpg(imguiwrapper, data.scenerenderdata);

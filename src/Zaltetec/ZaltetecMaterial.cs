@@ -67,6 +67,34 @@ namespace Zaltetec
         }
 
         /// <summary>
+        /// A new list on every call, wrapping the instances the material holds in their order.
+        /// </summary>
+        public unsafe System.Collections.Generic.List<ZaltetecTextureInstance> GetTextures()
+        {
+            var textures = new System.Collections.Generic.List<ZaltetecTextureInstance>();
+            foreach (var texture in Module1.Material_GetTextures(material))
+            {
+                textures.Add(new ZaltetecTextureInstance((Engine.TextureInstance*)texture));
+            }
+            return textures;
+        }
+
+        /// <summary>
+        /// Leaves the material holding exactly the given instances.
+        /// </summary>
+        public unsafe void SetTextures(System.Collections.Generic.List<ZaltetecTextureInstance> textures)
+        {
+            foreach (var texture in GetTextures())
+            {
+                RemoveTexture(texture);
+            }
+            foreach (var texture in textures)
+            {
+                AddTexture(texture);
+            }
+        }
+
+        /// <summary>
         /// Returns the native one-byte bool, so U1 marshalling is needed to read it correctly.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]

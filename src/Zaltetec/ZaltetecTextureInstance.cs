@@ -55,6 +55,20 @@ namespace Zaltetec
             SetInternal(input);
         }
 
+        //make fourth
+        /// <summary>
+        /// Hides object.GetType on purpose: the Type property reads the native texture type here.
+        /// </summary>
+        public new unsafe ZaltetecTextureType GetType()
+        {
+            return (ZaltetecTextureType)Module1.TextureInstance_GetType(textureinstance);
+        }
+
+        public unsafe void SetType(ZaltetecTextureType value)
+        {
+            Module1.TextureInstance_SetType(textureinstance, (Engine.TextureType)value);
+        }
+
         //make fifth
         public ZaltetecTextureType Type { get { return this.GetType(); } set { this.SetType(value); } }
 

@@ -1,0 +1,7 @@
+namespace Zaltetec
+{
+    //make first
+    public class ZaltetecComponent
+    {
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Zaltetec
+{
+    //make first
+    public class ZaltetecDelegate
+    {
+        //make first
+        internal Action function;
+
+        //make second
+        public ZaltetecDelegate(Action function)
+        {
+            this.function = function;
+        }
+
+        //make fourth
+        /// <summary>
+        /// The pointer runs the function only while this object stays reachable, so callers keep it
+        /// for as long as native code may call back.
+        /// </summary>
+        internal IntPtr dcc()
+        {
+            return Marshal.GetFunctionPointerForDelegate(function);
+        }
+
+        internal IntPtr ToConnectionCallback()
+        {
+            return dcc();
+        }
+
+        internal IntPtr ToNodeCallback()
+        {
+            return dcc();
+        }
+    }
+}
