@@ -45,8 +45,8 @@ namespace Zaltetec
       ReleaseNative();
     }
     /// <summary>
-    /// Calls csy and then frees 64 bytes, which must match the constructor's allocation. A null
-    /// pointer is skipped.
+    /// Calls csy and then frees 64 bytes, which must match the constructor's allocation, and clears
+    /// the pointer. A null pointer is skipped.
     /// </summary>
     private unsafe void ReleaseNative()
     {
@@ -55,6 +55,7 @@ namespace Zaltetec
       {
         Module1.csy(ptr0);
         Module1.delete((void*)ptr0, 64ul);
+        enginecore = null;
       }
     }
     public unsafe void EngineDebug()

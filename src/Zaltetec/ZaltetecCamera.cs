@@ -58,8 +58,8 @@ namespace Zaltetec
       dcx();
     }
     /// <summary>
-    /// Calls Camera_dtor and then frees 360 bytes, which must match the constructor's allocation. A
-    /// null pointer is skipped.
+    /// Calls Camera_dtor and then frees 360 bytes, which must match the constructor's allocation,
+    /// and clears the pointer. A null pointer is skipped.
     /// </summary>
     private unsafe void dcx()
     {
@@ -68,6 +68,7 @@ namespace Zaltetec
       {
         Module1.Camera_dtor(ptr0);
         Module1.delete((void*)ptr0, 360ul);
+        camera = null;
       }
     }
     public unsafe void OpenEditorWindow(ZaltetecImGuiWrapper gui)

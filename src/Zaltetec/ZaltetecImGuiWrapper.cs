@@ -63,7 +63,7 @@ namespace Zaltetec
     }
     /// <summary>
     /// Calls ImGuiWrapper_dtor and then frees 104 bytes, which must match the constructor's
-    /// allocation. A null pointer is skipped.
+    /// allocation, and clears the pointer. A null pointer is skipped.
     /// </summary>
     private unsafe void dcz()
     {
@@ -72,6 +72,7 @@ namespace Zaltetec
       {
         Module1.ImGuiWrapper_dtor(ptr0);
         Module1.delete((void*)ptr0, 104ul);
+        imguiwrapper = null;
       }
     }
     public unsafe void Initialize(ZaltetecSceneRenderData data)

@@ -62,8 +62,8 @@ namespace Zaltetec
       ReleaseNative();
     }
     /// <summary>
-    /// Calls cek and then frees 856 bytes, which must match the constructor's allocation. A null
-    /// pointer is skipped.
+    /// Calls cek and then frees 856 bytes, which must match the constructor's allocation, and clears
+    /// the pointer. A null pointer is skipped.
     /// </summary>
     private unsafe void ReleaseNative()
     {
@@ -72,6 +72,7 @@ namespace Zaltetec
       {
         Module1.cek(ptr0);
         Module1.delete((void*)ptr0, 856ul);
+        scenerenderdata = null;
       }
     }
     public unsafe void Clear()

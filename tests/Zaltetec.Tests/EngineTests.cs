@@ -32,6 +32,7 @@ namespace Zaltetec.Tests
                 var core = new IxteTorCore();
                 core.EngineDebug();
                 core.Dispose();
+                core.Dispose();
                 Assert.Contains("native blocks live", screen.ToString());
                 Assert.Equal(0, check.CheckMemoryLeaks());
             }

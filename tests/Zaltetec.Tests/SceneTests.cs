@@ -34,6 +34,8 @@ namespace Zaltetec.Tests
                 camera.Dispose();
                 Assert.Equal(0, check.CheckMemoryLeaks());
             }
+            scene.Dispose();
+            scene.Dispose();
         }
 
         [Fact]
