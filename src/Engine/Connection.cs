@@ -11,11 +11,11 @@ namespace Engine
         private long storage;
 
         [SpecialName]
-        public static unsafe void Assign(Connection* A_0, Connection* A_1)
+        public static unsafe void Assign(Connection* destination, Connection* source)
         {
             // Runs the native assignment operator, so any resources the native object owns are
             // duplicated correctly.
-            Module1.Connection_op_Assign(A_0, A_1);
+            Module1.Connection_op_Assign(destination, source);
         }
     }
 }

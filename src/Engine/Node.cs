@@ -15,17 +15,17 @@ namespace Engine
         private long storage;
 
         [SpecialName]
-        public static unsafe void Assign(Node* A_0, Node* A_1)
+        public static unsafe void Assign(Node* destination, Node* source)
         {
-            Module1.Node_op_Assign(A_0, A_1);
+            Module1.Node_op_Assign(destination, source);
         }
 
         [SpecialName]
-        public static unsafe void Destroy(Node* A_0)
+        public static unsafe void Destroy(Node* node)
         {
             // Runs the native destructor only; the 160-byte block itself still needs freeing
             // separately.
-            Module1.Node_dtor(A_0);
+            Module1.Node_dtor(node);
         }
     }
 }

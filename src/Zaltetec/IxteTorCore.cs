@@ -15,28 +15,28 @@ namespace Zaltetec
     /// </summary>
     public unsafe IxteTorCore()
     {
-      Engine.EngineCore* ptr0 = (Engine.EngineCore*)Module1.@new(64ul);
-      var hasThrown = false;
+      Engine.EngineCore* memory = (Engine.EngineCore*)Module1.@new(64ul);
+      var constructed = false;
       try
       {
-        Engine.EngineCore* __temp0;
-        if (ptr0 != null)
+        Engine.EngineCore* instance;
+        if (memory != null)
         {
-          __temp0 = Module1.csx(ptr0);
+          instance = Module1.csx(memory);
         }
         else
         {
-          __temp0 = (Engine.EngineCore*)0;
+          instance = (Engine.EngineCore*)0;
         }
-        // Set only after csx has returned, so the finally frees ptr0 only when construction threw.
-        hasThrown = true;
-        enginecore = __temp0;
+        // Set only after csx has returned, so the finally frees memory only when construction threw.
+        constructed = true;
+        enginecore = instance;
       }
       finally
       {
-        if (!hasThrown)
+        if (!constructed)
         {
-          Module1.delete((void*)ptr0, 64ul);
+          Module1.delete((void*)memory, 64ul);
         }
       }
     }
@@ -50,11 +50,11 @@ namespace Zaltetec
     /// </summary>
     private unsafe void ReleaseNative()
     {
-      Engine.EngineCore* ptr0 = enginecore;
-      if (ptr0 != null)
+      Engine.EngineCore* memory = enginecore;
+      if (memory != null)
       {
-        Module1.csy(ptr0);
-        Module1.delete((void*)ptr0, 64ul);
+        Module1.csy(memory);
+        Module1.delete((void*)memory, 64ul);
         enginecore = null;
       }
     }

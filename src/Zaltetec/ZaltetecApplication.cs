@@ -155,9 +155,9 @@ namespace Zaltetec
         public unsafe void SetOnSizeChanged(ZaltetecDelegate function)
         {
 
-            // Only what function.dcc() returns reaches native code, so the delegate must stay
-            // reachable while it is registered, or the callback may point at freed memory.
-            application->SetOnSizeChanged(function.dcc());
+            // Only what function.ToFunctionPointer() returns reaches native code, so the delegate
+            // must stay reachable while it is registered, or the callback may point at freed memory.
+            application->SetOnSizeChanged(function.ToFunctionPointer());
         }
 
         /// <summary>メモリに登録されているすべての関数ポインタを解除</summary>

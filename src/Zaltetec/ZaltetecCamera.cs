@@ -21,28 +21,28 @@ namespace Zaltetec
     /// </summary>
     public unsafe ZaltetecCamera(int screenWidth, int screenHeight)
     {
-      Engine.Camera* ptr0 = (Engine.Camera*)Module1.@new(360ul);
-      var hasThrown = false;
+      Engine.Camera* memory = (Engine.Camera*)Module1.@new(360ul);
+      var constructed = false;
       try
       {
-        Engine.Camera* __temp0;
-        if (ptr0 != null)
+        Engine.Camera* instance;
+        if (memory != null)
         {
-          __temp0 = Module1.coz(ptr0, screenWidth, screenHeight);
+          instance = Module1.coz(memory, screenWidth, screenHeight);
         }
         else
         {
-          __temp0 = (Engine.Camera*)0;
+          instance = (Engine.Camera*)0;
         }
-        // Set only after coz has returned, so the finally frees ptr0 only on a throw.
-        hasThrown = true;
-        this.SetInternal(__temp0);
+        // Set only after coz has returned, so the finally frees memory only on a throw.
+        constructed = true;
+        this.SetInternal(instance);
       }
       finally
       {
-        if (!hasThrown)
+        if (!constructed)
         {
-          Module1.delete((void*)ptr0, 360ul);
+          Module1.delete((void*)memory, 360ul);
         }
       }
     }
@@ -55,19 +55,19 @@ namespace Zaltetec
     }
     private void ReleaseManaged()
     {
-      dcx();
+      ReleaseNative();
     }
     /// <summary>
     /// Calls Camera_dtor and then frees 360 bytes, which must match the constructor's allocation,
     /// and clears the pointer. A null pointer is skipped.
     /// </summary>
-    private unsafe void dcx()
+    private unsafe void ReleaseNative()
     {
-      Engine.Camera* ptr0 = camera;
-      if (ptr0 != null)
+      Engine.Camera* memory = camera;
+      if (memory != null)
       {
-        Module1.Camera_dtor(ptr0);
-        Module1.delete((void*)ptr0, 360ul);
+        Module1.Camera_dtor(memory);
+        Module1.delete((void*)memory, 360ul);
         camera = null;
       }
     }
@@ -76,18 +76,19 @@ namespace Zaltetec
       Module1.cpc(camera, gui.imguiwrapper);
     }
     /// <summary>
-    /// Both branches call dcx, so the release path is the same whether or not disposing is true.
+    /// Both branches call ReleaseNative, so the release path is the same whether or not disposing
+    /// is true.
     /// </summary>
     [HandleProcessCorruptedStateExceptions]
     protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
       if (disposing)
       {
-        dcx();
+        ReleaseNative();
       }
       else
       {
-        dcx();
+        ReleaseNative();
       }
 
     }

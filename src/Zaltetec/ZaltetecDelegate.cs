@@ -20,19 +20,19 @@ namespace Zaltetec
         /// The pointer runs the function only while this object stays reachable, so callers keep it
         /// for as long as native code may call back.
         /// </summary>
-        internal IntPtr dcc()
+        internal IntPtr ToFunctionPointer()
         {
             return Marshal.GetFunctionPointerForDelegate(function);
         }
 
         internal IntPtr ToConnectionCallback()
         {
-            return dcc();
+            return ToFunctionPointer();
         }
 
         internal IntPtr ToNodeCallback()
         {
-            return dcc();
+            return ToFunctionPointer();
         }
     }
 }

@@ -25,28 +25,28 @@ namespace Zaltetec
     /// </summary>
     public unsafe ZaltetecImGuiWrapper(ZaltetecApplication app)
     {
-      Engine.ImGuiWrapper* ptr0 = (Engine.ImGuiWrapper*)Module1.@new(104ul);
-      var hasThrown = false;
+      Engine.ImGuiWrapper* memory = (Engine.ImGuiWrapper*)Module1.@new(104ul);
+      var constructed = false;
       try
       {
-        Engine.ImGuiWrapper* __temp0;
-        if (ptr0 != null)
+        Engine.ImGuiWrapper* instance;
+        if (memory != null)
         {
-          __temp0 = Module1.cpf(ptr0, app.application);
+          instance = Module1.cpf(memory, app.application);
         }
         else
         {
-          __temp0 = (Engine.ImGuiWrapper*)0;
+          instance = (Engine.ImGuiWrapper*)0;
         }
         // Set only after cpf has returned, so the finally leaves a constructed block alone.
-        hasThrown = true;
-        this.SetInternal(__temp0);
+        constructed = true;
+        this.SetInternal(instance);
       }
       finally
       {
-        if (!hasThrown)
+        if (!constructed)
         {
-          Module1.delete((void*)ptr0, 104ul);
+          Module1.delete((void*)memory, 104ul);
         }
       }
     }
@@ -59,19 +59,19 @@ namespace Zaltetec
     }
     private void ReleaseManaged()
     {
-      dcz();
+      ReleaseNative();
     }
     /// <summary>
     /// Calls ImGuiWrapper_dtor and then frees 104 bytes, which must match the constructor's
     /// allocation, and clears the pointer. A null pointer is skipped.
     /// </summary>
-    private unsafe void dcz()
+    private unsafe void ReleaseNative()
     {
-      Engine.ImGuiWrapper* ptr0 = imguiwrapper;
-      if (ptr0 != null)
+      Engine.ImGuiWrapper* memory = imguiwrapper;
+      if (memory != null)
       {
-        Module1.ImGuiWrapper_dtor(ptr0);
-        Module1.delete((void*)ptr0, 104ul);
+        Module1.ImGuiWrapper_dtor(memory);
+        Module1.delete((void*)memory, 104ul);
         imguiwrapper = null;
       }
     }
@@ -105,11 +105,11 @@ namespace Zaltetec
     }
     public unsafe void SetCustomFontEvent(ZaltetecDelegate function)
     {
-      Module1.cpn(imguiwrapper, function.dcc());
+      Module1.cpn(imguiwrapper, function.ToFunctionPointer());
     }
     public unsafe void SetCustomStyleEvent(ZaltetecDelegate function)
     {
-      Module1.cpo(imguiwrapper, function.dcc());
+      Module1.cpo(imguiwrapper, function.ToFunctionPointer());
     }
     /// <summary>
     /// In ImGui, call EndMainMenuBar only when this returns true.
@@ -230,8 +230,8 @@ namespace Zaltetec
       Module1.crm(imguiwrapper, camera.camera);
     }
     /// <summary>
-    /// Both branches end in dcz: the true branch goes through ReleaseManaged, the false branch
-    /// calls it directly.
+    /// Both branches end in ReleaseNative: the true branch goes through ReleaseManaged, the false
+    /// branch calls it directly.
     /// </summary>
     [HandleProcessCorruptedStateExceptions]
     protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -242,7 +242,7 @@ namespace Zaltetec
       }
       else
       {
-        dcz();
+        ReleaseNative();
       }
 
     }

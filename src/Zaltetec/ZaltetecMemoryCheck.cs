@@ -11,14 +11,14 @@ namespace Zaltetec
         public unsafe ZaltetecMemoryCheck()
         {
             {
-                Engine.MemoryCheck* __ret = (Engine.MemoryCheck*)Module1.@new(312ul);
-                Engine.MemoryCheck* __ret_1 = null;
+                Engine.MemoryCheck* block = (Engine.MemoryCheck*)Module1.@new(312ul);
+                Engine.MemoryCheck* instance = null;
                 bool constructed = false;
                 try
                 {
-                    if (__ret != null)
+                    if (block != null)
                     {
-                        __ret_1 = Module1.ctc(__ret);
+                        instance = Module1.ctc(block);
                     }
                     constructed = true;
                 }
@@ -28,11 +28,11 @@ namespace Zaltetec
                     // before the exception propagates, so a failed construction keeps nothing.
                     if (!constructed)
                     {
-                        Module1.delete(__ret, 312ul);
+                        Module1.delete(block, 312ul);
                     }
                 }
                 // Stays null when @new returned null.
-                memory = __ret_1;
+                memory = instance;
             }
         }
 
@@ -40,7 +40,7 @@ namespace Zaltetec
         {
             Module1.delete(memory, 312ul);
         }
-        private unsafe void __ProxyFree()
+        private unsafe void ReleaseNative()
         {
             Module1.delete(memory, 312ul);
         }
@@ -58,7 +58,7 @@ namespace Zaltetec
             }
             else
             {
-                __ProxyFree();
+                ReleaseNative();
             }
             // Cleared so the released native object is not reached through this field.
             memory = null;

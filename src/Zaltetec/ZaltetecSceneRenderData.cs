@@ -25,28 +25,28 @@ namespace Zaltetec
     /// </summary>
     public unsafe ZaltetecSceneRenderData()
     {
-      Engine.SceneRenderData* ptr0 = (Engine.SceneRenderData*)Module1.@new(856ul);
-      var hasThrown = false;
+      Engine.SceneRenderData* memory = (Engine.SceneRenderData*)Module1.@new(856ul);
+      var constructed = false;
       try
       {
-        Engine.SceneRenderData* __temp0;
-        if (ptr0 != null)
+        Engine.SceneRenderData* instance;
+        if (memory != null)
         {
-          __temp0 = Module1.ctg(ptr0);
+          instance = Module1.ctg(memory);
         }
         else
         {
-          __temp0 = (Engine.SceneRenderData*)0;
+          instance = (Engine.SceneRenderData*)0;
         }
-        // Set only after ctg has returned, so the finally frees ptr0 only on a throw.
-        hasThrown = true;
-        this.SetInternal(__temp0);
+        // Set only after ctg has returned, so the finally frees memory only on a throw.
+        constructed = true;
+        this.SetInternal(instance);
       }
       finally
       {
-        if (!hasThrown)
+        if (!constructed)
         {
-          Module1.delete((void*)ptr0, 856ul);
+          Module1.delete((void*)memory, 856ul);
         }
       }
     }
@@ -67,11 +67,11 @@ namespace Zaltetec
     /// </summary>
     private unsafe void ReleaseNative()
     {
-      Engine.SceneRenderData* ptr0 = scenerenderdata;
-      if (ptr0 != null)
+      Engine.SceneRenderData* memory = scenerenderdata;
+      if (memory != null)
       {
-        Module1.cek(ptr0);
-        Module1.delete((void*)ptr0, 856ul);
+        Module1.cek(memory);
+        Module1.delete((void*)memory, 856ul);
         scenerenderdata = null;
       }
     }

@@ -14,16 +14,16 @@ namespace std
         private long storage;
 
         [SpecialName]
-        public static unsafe void Assign(NativeBuffer* A_0, NativeBuffer* A_1)
+        public static unsafe void Assign(NativeBuffer* destination, NativeBuffer* source)
         {
-            Module1.NativeBuffer_op_Assign(A_0, A_1);
+            Module1.NativeBuffer_op_Assign(destination, source);
         }
 
         [SpecialName]
-        public static unsafe void Destroy(NativeBuffer* A_0)
+        public static unsafe void Destroy(NativeBuffer* buffer)
         {
             // Runs the native destructor only and does not free the 24 bytes that hold the struct.
-            Module1.NativeBuffer_dtor(A_0);
+            Module1.NativeBuffer_dtor(buffer);
         }
     }
 }
