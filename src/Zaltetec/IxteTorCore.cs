@@ -19,15 +19,7 @@ namespace Zaltetec
       var constructed = false;
       try
       {
-        Engine.EngineCore* instance;
-        if (memory != null)
-        {
-          instance = Module1.csx(memory);
-        }
-        else
-        {
-          instance = (Engine.EngineCore*)0;
-        }
+        Engine.EngineCore* instance = memory != null ? Module1.csx(memory) : null;
         // Set only after csx has returned, so the finally frees memory only when construction threw.
         constructed = true;
         enginecore = instance;
@@ -36,7 +28,7 @@ namespace Zaltetec
       {
         if (!constructed)
         {
-          Module1.delete((void*)memory, 64ul);
+          Module1.delete(memory, 64ul);
         }
       }
     }
@@ -50,11 +42,10 @@ namespace Zaltetec
     /// </summary>
     private unsafe void ReleaseNative()
     {
-      Engine.EngineCore* memory = enginecore;
-      if (memory != null)
+      if (enginecore != null)
       {
-        Module1.csy(memory);
-        Module1.delete((void*)memory, 64ul);
+        Module1.csy(enginecore);
+        Module1.delete(enginecore, 64ul);
         enginecore = null;
       }
     }

@@ -55,6 +55,6 @@ namespace Zaltetec
         /// Reads the first int of the native struct directly, so the field order of the native
         /// layout must not change.
         /// </summary>
-        public unsafe int Width { get { return *(((int*)applicationconfig) + 0); } set { *(((int*)applicationconfig) + 0) = value; } }
+        public unsafe int Width { get { return *(int*)applicationconfig; } set { *(int*)applicationconfig = value; } }
     }
 }

@@ -25,15 +25,7 @@ namespace Zaltetec
       var constructed = false;
       try
       {
-        Engine.Camera* instance;
-        if (memory != null)
-        {
-          instance = Module1.coz(memory, screenWidth, screenHeight);
-        }
-        else
-        {
-          instance = (Engine.Camera*)0;
-        }
+        Engine.Camera* instance = memory != null ? Module1.coz(memory, screenWidth, screenHeight) : null;
         // Set only after coz has returned, so the finally frees memory only on a throw.
         constructed = true;
         this.SetInternal(instance);
@@ -42,7 +34,7 @@ namespace Zaltetec
       {
         if (!constructed)
         {
-          Module1.delete((void*)memory, 360ul);
+          Module1.delete(memory, 360ul);
         }
       }
     }
@@ -63,11 +55,10 @@ namespace Zaltetec
     /// </summary>
     private unsafe void ReleaseNative()
     {
-      Engine.Camera* memory = camera;
-      if (memory != null)
+      if (camera != null)
       {
-        Module1.Camera_dtor(memory);
-        Module1.delete((void*)memory, 360ul);
+        Module1.Camera_dtor(camera);
+        Module1.delete(camera, 360ul);
         camera = null;
       }
     }

@@ -56,7 +56,7 @@ namespace Zaltetec
         }
 
         //make fourth
-        public unsafe Float4 Data1 { get { var v = new Float4(((Engine.Float4*)collisioncomponent)[0]); return v; } }
+        public unsafe Float4 Data1 { get { return new Float4(*(Engine.Float4*)collisioncomponent); } }
 
         public unsafe ZaltetecCollisionShape GetShape()
         {

@@ -56,7 +56,7 @@ namespace Zaltetec
         }
 
         //make fourth
-        public unsafe float WindowRounding { get { return (*(((float*)imguistyleeditor) + 0)); } set { *(((float*)imguistyleeditor) + 0) = value; } }
+        public unsafe float WindowRounding { get { return *(float*)imguistyleeditor; } set { *(float*)imguistyleeditor = value; } }
 
         //make eighth
     }

@@ -29,15 +29,7 @@ namespace Zaltetec
       var constructed = false;
       try
       {
-        Engine.ImGuiWrapper* instance;
-        if (memory != null)
-        {
-          instance = Module1.cpf(memory, app.application);
-        }
-        else
-        {
-          instance = (Engine.ImGuiWrapper*)0;
-        }
+        Engine.ImGuiWrapper* instance = memory != null ? Module1.cpf(memory, app.application) : null;
         // Set only after cpf has returned, so the finally leaves a constructed block alone.
         constructed = true;
         this.SetInternal(instance);
@@ -46,7 +38,7 @@ namespace Zaltetec
       {
         if (!constructed)
         {
-          Module1.delete((void*)memory, 104ul);
+          Module1.delete(memory, 104ul);
         }
       }
     }
@@ -67,11 +59,10 @@ namespace Zaltetec
     /// </summary>
     private unsafe void ReleaseNative()
     {
-      Engine.ImGuiWrapper* memory = imguiwrapper;
-      if (memory != null)
+      if (imguiwrapper != null)
       {
-        Module1.ImGuiWrapper_dtor(memory);
-        Module1.delete((void*)memory, 104ul);
+        Module1.ImGuiWrapper_dtor(imguiwrapper);
+        Module1.delete(imguiwrapper, 104ul);
         imguiwrapper = null;
       }
     }

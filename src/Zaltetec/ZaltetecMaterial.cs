@@ -108,7 +108,7 @@ namespace Zaltetec
         /// Aliases the first float of the native material, so the native layout must keep Metallic
         /// at offset 0.
         /// </summary>
-        public unsafe float Metallic { get { return (*(((float*)material) + 0)); } set { *(((float*)material) + 0) = value; } }
+        public unsafe float Metallic { get { return *(float*)material; } set { *(float*)material = value; } }
 
         //make fifth
         public System.Collections.Generic.List<ZaltetecTextureInstance> Textures { get { return this.GetTextures(); } set { this.SetTextures(value); } }

@@ -36,10 +36,6 @@ namespace Zaltetec
             }
         }
 
-        private unsafe void __MarshalFree()
-        {
-            Module1.delete(memory, 312ul);
-        }
         private unsafe void ReleaseNative()
         {
             Module1.delete(memory, 312ul);

@@ -81,7 +81,7 @@ namespace Zaltetec
         }
 
         //make fifth
-        public unsafe int NodeId { get { return (*(((int*)node) + 0)); } set { *(((int*)node) + 0) = value; } }
+        public unsafe int NodeId { get { return *(int*)node; } set { *(int*)node = value; } }
 
         //make eighth
     }

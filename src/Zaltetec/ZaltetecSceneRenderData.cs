@@ -29,15 +29,7 @@ namespace Zaltetec
       var constructed = false;
       try
       {
-        Engine.SceneRenderData* instance;
-        if (memory != null)
-        {
-          instance = Module1.ctg(memory);
-        }
-        else
-        {
-          instance = (Engine.SceneRenderData*)0;
-        }
+        Engine.SceneRenderData* instance = memory != null ? Module1.ctg(memory) : null;
         // Set only after ctg has returned, so the finally frees memory only on a throw.
         constructed = true;
         this.SetInternal(instance);
@@ -46,7 +38,7 @@ namespace Zaltetec
       {
         if (!constructed)
         {
-          Module1.delete((void*)memory, 856ul);
+          Module1.delete(memory, 856ul);
         }
       }
     }
@@ -67,11 +59,10 @@ namespace Zaltetec
     /// </summary>
     private unsafe void ReleaseNative()
     {
-      Engine.SceneRenderData* memory = scenerenderdata;
-      if (memory != null)
+      if (scenerenderdata != null)
       {
-        Module1.cek(memory);
-        Module1.delete((void*)memory, 856ul);
+        Module1.cek(scenerenderdata);
+        Module1.delete(scenerenderdata, 856ul);
         scenerenderdata = null;
       }
     }
