@@ -9,7 +9,6 @@ namespace Zaltetec
     /// </summary>
     public class ZaltetecApplicationConfig
     {
-        //make first
         [IgnoreMember] internal unsafe Engine.ApplicationConfig* applicationconfig;
         internal virtual unsafe void SetInternal(Engine.ApplicationConfig* applicationconfig)
         {
@@ -21,7 +20,6 @@ namespace Zaltetec
             return applicationconfig;
         }
 
-        //make second
         public unsafe ZaltetecApplicationConfig()
         {
             // Allocates 16 bytes, the size the native init expects; if init throws, the finally
@@ -46,7 +44,6 @@ namespace Zaltetec
             SetInternal(instance);
         }
 
-        //make third
         internal unsafe ZaltetecApplicationConfig(Engine.ApplicationConfig* input)
         {
             SetInternal(input);

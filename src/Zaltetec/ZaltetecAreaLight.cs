@@ -5,10 +5,8 @@ using ZaltetecComponent = Zaltetec.ZaltetecComponent;
 
 namespace Zaltetec
 {
-    //make first
     public class ZaltetecAreaLight
     {
-        //make first
         [IgnoreMember] internal unsafe Engine.AreaLight* arealight;
         /// <summary>
         /// Virtual so subclasses can keep their own typed pointer in step when the base pointer is
@@ -24,7 +22,6 @@ namespace Zaltetec
             return arealight;
         }
 
-        //make second
         public unsafe ZaltetecAreaLight()
         {
             // 32-byte native area light; the same size goes to delete if init throws.
@@ -47,14 +44,11 @@ namespace Zaltetec
             SetInternal(instance);
         }
 
-        //make third
         internal unsafe ZaltetecAreaLight(Engine.AreaLight* input)
         {
             // Adopts an existing native light without taking ownership; the caller keeps it alive
             // for this wrapper's lifetime.
             SetInternal(input);
         }
-
-        //make eighth
     }
 }

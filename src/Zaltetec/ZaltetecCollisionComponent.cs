@@ -5,10 +5,8 @@ using ZaltetecComponent = Zaltetec.ZaltetecComponent;
 
 namespace Zaltetec
 {
-    //make first
     public partial class ZaltetecCollisionComponent
     {
-        //make first
         [IgnoreMember] internal unsafe Engine.CollisionComponent* collisioncomponent;
         /// <summary>
         /// Virtual so subclasses can keep their own typed pointer in step when the base pointer is
@@ -24,7 +22,6 @@ namespace Zaltetec
             return collisioncomponent;
         }
 
-        //make second
         public unsafe ZaltetecCollisionComponent()
         {
             // Allocates 36 bytes for the native component; the same size must be passed to delete,
@@ -49,13 +46,11 @@ namespace Zaltetec
             SetInternal(instance);
         }
 
-        //make third
         internal unsafe ZaltetecCollisionComponent(Engine.CollisionComponent* input)
         {
             SetInternal(input);
         }
 
-        //make fourth
         public unsafe Float4 Data1 { get { return new Float4(*(Engine.Float4*)collisioncomponent); } }
 
         public unsafe ZaltetecCollisionShape GetShape()
@@ -68,9 +63,6 @@ namespace Zaltetec
             Module1.CollisionComponent_SetShape(collisioncomponent, (int)value);
         }
 
-        //make fifth
         public ZaltetecCollisionShape Shape { get { return this.GetShape(); } set { this.SetShape(value); } }
-
-        //make eighth
     }
 }

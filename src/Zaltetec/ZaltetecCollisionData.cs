@@ -5,10 +5,8 @@ using ZaltetecComponent = Zaltetec.ZaltetecComponent;
 
 namespace Zaltetec
 {
-    //make first
     public class ZaltetecCollisionData
     {
-        //make first
         [IgnoreMember] internal unsafe Engine.CollisionData* collisiondata;
         /// <summary>
         /// Virtual so subclasses can keep their own typed pointer in step when the base pointer is
@@ -24,16 +22,11 @@ namespace Zaltetec
             return collisiondata;
         }
 
-        //make second
-
-        //make third
         internal unsafe ZaltetecCollisionData(Engine.CollisionData* input)
         {
             // Wraps collision data created natively; this class has no public constructor and
             // never frees the pointer.
             SetInternal(input);
         }
-
-        //make eighth
     }
 }

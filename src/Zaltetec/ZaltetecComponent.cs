@@ -1,6 +1,5 @@
 namespace Zaltetec
 {
-    //make first
     public class ZaltetecComponent
     {
     }

@@ -5,10 +5,8 @@ using ZaltetecComponent = Zaltetec.ZaltetecComponent;
 
 namespace Zaltetec
 {
-    //make first
     public class ZaltetecConnection
     {
-        //make first
         [IgnoreMember] internal unsafe Engine.Connection* connection;
         /// <summary>
         /// Virtual so subclasses can keep their own typed pointer in step when the base pointer is
@@ -24,7 +22,6 @@ namespace Zaltetec
             return connection;
         }
 
-        //make second
         public unsafe ZaltetecConnection()
         {
             // 64 bytes matches the Size of the Engine.Connection layout; delete must be given the
@@ -49,13 +46,10 @@ namespace Zaltetec
             SetInternal(instance);
         }
 
-        //make third
         internal unsafe ZaltetecConnection(Engine.Connection* input)
         {
             // Shares a native connection owned elsewhere; nothing here copies or frees it.
             SetInternal(input);
         }
-
-        //make eighth
     }
 }

@@ -3,19 +3,15 @@ using System.Runtime.InteropServices;
 
 namespace Zaltetec
 {
-    //make first
     public class ZaltetecDelegate
     {
-        //make first
         internal Action function;
 
-        //make second
         public ZaltetecDelegate(Action function)
         {
             this.function = function;
         }
 
-        //make fourth
         /// <summary>
         /// The pointer runs the function only while this object stays reachable, so callers keep it
         /// for as long as native code may call back.

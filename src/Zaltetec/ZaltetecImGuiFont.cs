@@ -5,10 +5,8 @@ using ZaltetecComponent = Zaltetec.ZaltetecComponent;
 
 namespace Zaltetec
 {
-    //make first
     public class ZaltetecImGuiFont
     {
-        //make first
         [IgnoreMember] internal unsafe Engine.ImGuiFont* imguifont;
         /// <summary>
         /// Virtual so subclasses can keep their own typed pointer in step when the base pointer is
@@ -24,7 +22,6 @@ namespace Zaltetec
             return imguifont;
         }
 
-        //make second
         public unsafe ZaltetecImGuiFont()
         {
             // 16-byte native font; the same size goes to delete if init throws.
@@ -47,14 +44,11 @@ namespace Zaltetec
             SetInternal(instance);
         }
 
-        //make third
         internal unsafe ZaltetecImGuiFont(Engine.ImGuiFont* input)
         {
             // Borrows a native font pointer; its lifetime is governed by the native side, not this
             // object.
             SetInternal(input);
         }
-
-        //make eighth
     }
 }

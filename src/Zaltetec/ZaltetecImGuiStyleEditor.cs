@@ -5,10 +5,8 @@ using ZaltetecComponent = Zaltetec.ZaltetecComponent;
 
 namespace Zaltetec
 {
-    //make first
     public class ZaltetecImGuiStyleEditor
     {
-        //make first
         [IgnoreMember] internal unsafe Engine.ImGuiStyleEditor* imguistyleeditor;
         /// <summary>
         /// Virtual so subclasses can keep their own typed pointer in step when the base pointer is
@@ -24,7 +22,6 @@ namespace Zaltetec
             return imguistyleeditor;
         }
 
-        //make second
         public unsafe ZaltetecImGuiStyleEditor()
         {
             // 16-byte native style editor; the same size goes to delete if init throws.
@@ -47,7 +44,6 @@ namespace Zaltetec
             SetInternal(instance);
         }
 
-        //make third
         internal unsafe ZaltetecImGuiStyleEditor(Engine.ImGuiStyleEditor* input)
         {
             // Borrows the native style editor; writes through this wrapper change native state
@@ -55,9 +51,6 @@ namespace Zaltetec
             SetInternal(input);
         }
 
-        //make fourth
         public unsafe float WindowRounding { get { return *(float*)imguistyleeditor; } set { *(float*)imguistyleeditor = value; } }
-
-        //make eighth
     }
 }

@@ -4,10 +4,8 @@ using System.Runtime.InteropServices;
 
 namespace Zaltetec
 {
-    //make first
     public class ZaltetecImGuiTextInput
     {
-        //make first
         [IgnoreMember] internal unsafe Engine.ImGuiTextInput* imguitextinput;
         /// <summary>
         /// Virtual so subclasses can keep their own typed pointer in step when the base pointer is
@@ -23,7 +21,6 @@ namespace Zaltetec
             return imguitextinput;
         }
 
-        //make second
         public unsafe ZaltetecImGuiTextInput()
         {
             // 16-byte native text input; the same size goes to delete if init throws.
@@ -46,20 +43,16 @@ namespace Zaltetec
             SetInternal(instance);
         }
 
-        //make third
         internal unsafe ZaltetecImGuiTextInput(Engine.ImGuiTextInput* input)
         {
             // Wraps an existing native text input without owning it.
             SetInternal(input);
         }
 
-        //make seventh
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool InputText()
         {
             return Module1.ImGuiTextInput_InputText(imguitextinput);
         }
-
-        //make eighth
     }
 }

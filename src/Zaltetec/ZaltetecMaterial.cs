@@ -4,10 +4,8 @@ using System.Runtime.InteropServices;
 
 namespace Zaltetec
 {
-    //make first
     public partial class ZaltetecMaterial
     {
-        //make first
         [IgnoreMember] internal unsafe Engine.Material* material;
         /// <summary>
         /// Virtual so subclasses can keep their own typed pointer in step when the base pointer is
@@ -23,7 +21,6 @@ namespace Zaltetec
             return material;
         }
 
-        //make second
         public unsafe ZaltetecMaterial()
         {
             // 120 bytes for the native material, freed with the same size only when init throws.
@@ -47,13 +44,11 @@ namespace Zaltetec
             SetInternal(instance);
         }
 
-        //make third
         internal unsafe ZaltetecMaterial(Engine.Material* input)
         {
             SetInternal(input);
         }
 
-        //make fourth
         public unsafe void AddTexture(ZaltetecTextureInstance texture)
         {
             // Passes the texture's native pointer, so a null texture throws NullReferenceException
@@ -110,9 +105,6 @@ namespace Zaltetec
         /// </summary>
         public unsafe float Metallic { get { return *(float*)material; } set { *(float*)material = value; } }
 
-        //make fifth
         public System.Collections.Generic.List<ZaltetecTextureInstance> Textures { get { return this.GetTextures(); } set { this.SetTextures(value); } }
-
-        //make eighth
     }
 }

@@ -5,10 +5,8 @@ using ZaltetecComponent = Zaltetec.ZaltetecComponent;
 
 namespace Zaltetec
 {
-    //make first
     public class ZaltetecMeshComponent
     {
-        //make first
         [IgnoreMember] internal unsafe Engine.MeshComponent* meshcomponent;
         /// <summary>
         /// Virtual so subclasses can keep their own typed pointer in step when the base pointer is
@@ -24,7 +22,6 @@ namespace Zaltetec
             return meshcomponent;
         }
 
-        //make second
         public unsafe ZaltetecMeshComponent()
         {
             // 56-byte native mesh component; delete needs the same size, so change both numbers
@@ -48,13 +45,10 @@ namespace Zaltetec
             SetInternal(instance);
         }
 
-        //make third
         internal unsafe ZaltetecMeshComponent(Engine.MeshComponent* input)
         {
             // Borrows a native mesh component; this wrapper never deletes it.
             SetInternal(input);
         }
-
-        //make eighth
     }
 }

@@ -4,10 +4,8 @@ using ZaltetecDelegate = Zaltetec.ZaltetecDelegate;
 
 namespace Zaltetec
 {
-    //make first
     public class ZaltetecNode
     {
-        //make first
         [IgnoreMember] internal unsafe Engine.Node* node;
         /// <summary>
         /// Virtual so subclasses can keep their own typed pointer in step when the base pointer is
@@ -23,7 +21,6 @@ namespace Zaltetec
             return node;
         }
 
-        //make second
         public unsafe ZaltetecNode()
         {
             // 160 bytes, matching the Size of Engine.Node; delete must use the same size.
@@ -47,13 +44,11 @@ namespace Zaltetec
             SetInternal(instance);
         }
 
-        //make third
         internal unsafe ZaltetecNode(Engine.Node* input)
         {
             SetInternal(input);
         }
 
-        //make fourth
         public unsafe void ClearOutputs()
         {
             Module1.Node_ClearOutputs(node);
@@ -80,9 +75,6 @@ namespace Zaltetec
             Module1.Node_SetOnInputConnectionRemovedEvent(node, function.ToConnectionCallback());
         }
 
-        //make fifth
         public unsafe int NodeId { get { return *(int*)node; } set { *(int*)node = value; } }
-
-        //make eighth
     }
 }

@@ -4,10 +4,8 @@ using ZaltetecDelegate = Zaltetec.ZaltetecDelegate;
 
 namespace Zaltetec
 {
-    //make first
     public class ZaltetecNodeEditor
     {
-        //make first
         [IgnoreMember] internal unsafe Engine.NodeEditor* nodeeditor;
         /// <summary>
         /// Virtual so subclasses can keep their own typed pointer in step when the base pointer is
@@ -23,7 +21,6 @@ namespace Zaltetec
             return nodeeditor;
         }
 
-        //make second
         public unsafe ZaltetecNodeEditor()
         {
             // 168-byte native editor; the delete size in the finally block must match this
@@ -48,13 +45,11 @@ namespace Zaltetec
             SetInternal(instance);
         }
 
-        //make third
         internal unsafe ZaltetecNodeEditor(Engine.NodeEditor* input)
         {
             SetInternal(input);
         }
 
-        //make fourth
         public unsafe void StartProperties()
         {
             // Start and End calls are forwarded unchanged; pairing and order are left to the
@@ -121,7 +116,5 @@ namespace Zaltetec
         {
             Module1.NodeEditor_SelectNode(nodeeditor, nodeId);
         }
-
-        //make eighth
     }
 }

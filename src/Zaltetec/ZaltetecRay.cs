@@ -5,10 +5,8 @@ using ZaltetecComponent = Zaltetec.ZaltetecComponent;
 
 namespace Zaltetec
 {
-    //make first
     public class ZaltetecRay
     {
-        //make first
         [IgnoreMember] internal unsafe Engine.Ray* ray;
         /// <summary>
         /// Virtual so subclasses can keep their own typed pointer in step when the base pointer is
@@ -24,7 +22,6 @@ namespace Zaltetec
             return ray;
         }
 
-        //make second
         public unsafe ZaltetecRay()
         {
             // 32-byte native ray; keep this size and the delete size identical.
@@ -47,13 +44,10 @@ namespace Zaltetec
             SetInternal(instance);
         }
 
-        //make third
         internal unsafe ZaltetecRay(Engine.Ray* input)
         {
             // Wraps an existing native ray without taking ownership of it.
             SetInternal(input);
         }
-
-        //make eighth
     }
 }

@@ -5,10 +5,8 @@ using ZaltetecComponent = Zaltetec.ZaltetecComponent;
 
 namespace Zaltetec
 {
-    //make first
     public class ZaltetecResourceManager
     {
-        //make first
         [IgnoreMember] internal unsafe Engine.ResourceManager* resourcemanager;
         /// <summary>
         /// Virtual so subclasses can keep their own typed pointer in step when the base pointer is
@@ -24,16 +22,11 @@ namespace Zaltetec
             return resourcemanager;
         }
 
-        //make second
-
-        //make third
         internal unsafe ZaltetecResourceManager(Engine.ResourceManager* input)
         {
             // The resource manager is created natively only; this wrapper borrows the pointer and
             // has no constructor that allocates.
             SetInternal(input);
         }
-
-        //make eighth
     }
 }

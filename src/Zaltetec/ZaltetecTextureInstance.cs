@@ -5,10 +5,8 @@ using ZaltetecComponent = Zaltetec.ZaltetecComponent;
 
 namespace Zaltetec
 {
-    //make first
     public partial class ZaltetecTextureInstance
     {
-        //make first
         [IgnoreMember] internal unsafe Engine.TextureInstance* textureinstance;
         /// <summary>
         /// Virtual so subclasses can keep their own typed pointer in step when the base pointer is
@@ -24,7 +22,6 @@ namespace Zaltetec
             return textureinstance;
         }
 
-        //make second
         public unsafe ZaltetecTextureInstance()
         {
             // 48-byte native texture instance; the same size goes to delete if init throws.
@@ -47,7 +44,6 @@ namespace Zaltetec
             SetInternal(instance);
         }
 
-        //make third
         internal unsafe ZaltetecTextureInstance(Engine.TextureInstance* input)
         {
             // Wraps an existing native instance, for example one handed back by a material,
@@ -55,7 +51,6 @@ namespace Zaltetec
             SetInternal(input);
         }
 
-        //make fourth
         /// <summary>
         /// Hides object.GetType on purpose: the Type property reads the native texture type here.
         /// </summary>
@@ -69,9 +64,6 @@ namespace Zaltetec
             Module1.TextureInstance_SetType(textureinstance, (Engine.TextureType)value);
         }
 
-        //make fifth
         public ZaltetecTextureType Type { get { return this.GetType(); } set { this.SetType(value); } }
-
-        //make eighth
     }
 }

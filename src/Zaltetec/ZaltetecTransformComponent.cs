@@ -5,10 +5,8 @@ using ZaltetecComponent = Zaltetec.ZaltetecComponent;
 
 namespace Zaltetec
 {
-    //make first
     public class ZaltetecTransformComponent
     {
-        //make first
         [IgnoreMember] internal unsafe Engine.TransformComponent* transformcomponent;
         /// <summary>
         /// Virtual so subclasses can keep their own typed pointer in step when the base pointer is
@@ -24,7 +22,6 @@ namespace Zaltetec
             return transformcomponent;
         }
 
-        //make second
         public unsafe ZaltetecTransformComponent()
         {
             // 64-byte native transform component; delete needs the same size, so change both numbers
@@ -48,13 +45,10 @@ namespace Zaltetec
             SetInternal(instance);
         }
 
-        //make third
         internal unsafe ZaltetecTransformComponent(Engine.TransformComponent* input)
         {
             // Borrows a native transform component; this wrapper never deletes it.
             SetInternal(input);
         }
-
-        //make eighth
     }
 }
